@@ -29,7 +29,8 @@ namespace DllBendLineManage
             SolidBrush s3 = new SolidBrush(Color.Blue);
             Pen p13 = new Pen(s3);
 
-            g1.DrawString(distance.ToString(), new System.Drawing.Font("宋体", 16), s, 1, 1);
+            System.Drawing.Font font = new System.Drawing.Font("宋体", 16);
+            g1.DrawString(distance.ToString(), font, s, 1, 1);
             for (int i = 0; i < pointList.Count;i++ )
             {
                 POS p = pointList[i];
@@ -40,6 +41,8 @@ namespace DllBendLineManage
             g1.DrawRectangle(p13, new Rectangle((int)p3.posX, (int)p3.posY, 4, 4));
 
             img.Save(debugDir + "block_" + id + "_" + Guid.NewGuid().ToString() + ".jpg", ImageFormat.Jpeg);
+            font.Dispose();
+            p11.Dispose(); p12.Dispose(); p13.Dispose(); s.Dispose(); s2.Dispose(); s3.Dispose(); g1.Dispose(); img.Dispose();
         }
 
         public static void drawLineAndPoint(Bitmap back, List<POS> pointList1, List<POS> pointList2, POS p1, POS p2,  int id, string debugDir)
@@ -69,6 +72,7 @@ namespace DllBendLineManage
             g1.DrawRectangle(p12, new Rectangle((int)p2.posX, (int)p2.posY, 4, 4));
            
             img.Save(debugDir + "block_twoline_" + id + "_" + Guid.NewGuid().ToString() + ".jpg", ImageFormat.Jpeg);
+            p11.Dispose(); p12.Dispose(); p13.Dispose(); s.Dispose(); s2.Dispose(); s3.Dispose(); g1.Dispose(); img.Dispose();
         }
 
         //从最大点将黑块分割，分割成多个黑块
