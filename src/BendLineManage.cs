@@ -29,7 +29,7 @@ namespace DllBendLineManage
             SolidBrush s3 = new SolidBrush(Color.Blue);
             Pen p13 = new Pen(s3);
 
-            System.Drawing.Font font = new System.Drawing.Font("宋体", 16);
+            Font font = new Font("宋体", 16);
             g1.DrawString(distance.ToString(), font, s, 1, 1);
             for (int i = 0; i < pointList.Count;i++ )
             {
