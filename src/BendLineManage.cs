@@ -54,8 +54,6 @@ namespace DllBendLineManage
             Pen p11 = new Pen(s);
             SolidBrush s2 = new SolidBrush(Color.Green);
             Pen p12 = new Pen(s2);
-            SolidBrush s3 = new SolidBrush(Color.Blue);
-            Pen p13 = new Pen(s3);
 
             for (int i = 0; i < pointList1.Count; i++)
             {
@@ -72,7 +70,7 @@ namespace DllBendLineManage
             g1.DrawRectangle(p12, new Rectangle((int)p2.posX, (int)p2.posY, 4, 4));
            
             img.Save(debugDir + "block_twoline_" + id + "_" + Guid.NewGuid().ToString() + ".jpg", ImageFormat.Jpeg);
-            p11.Dispose(); p12.Dispose(); p13.Dispose(); s.Dispose(); s2.Dispose(); s3.Dispose(); g1.Dispose(); img.Dispose();
+            p11.Dispose(); p12.Dispose(); s.Dispose(); s2.Dispose(); g1.Dispose(); img.Dispose();
         }
 
         //从最大点将黑块分割，分割成多个黑块
