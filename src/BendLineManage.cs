@@ -22,27 +22,27 @@ namespace DllBendLineManage
            Bitmap img = new Bitmap(back);
 
             Graphics g1 = Graphics.FromImage(img);
-            SolidBrush s = new SolidBrush(Color.Red);
-            Pen p11 = new Pen(s);
-            SolidBrush s2 = new SolidBrush(Color.Green);
-            Pen p12 = new Pen(s2);
-            SolidBrush s3 = new SolidBrush(Color.Blue);
-            Pen p13 = new Pen(s3);
+            SolidBrush redBrush = new SolidBrush(Color.Red);
+            Pen redPen = new Pen(redBrush);
+            SolidBrush greenBrush = new SolidBrush(Color.Green);
+            Pen greenPen = new Pen(greenBrush);
+            SolidBrush blueBrush = new SolidBrush(Color.Blue);
+            Pen bluePen = new Pen(blueBrush);
 
             Font font = new Font("宋体", 16);
-            g1.DrawString(distance.ToString(), font, s, 1, 1);
+            g1.DrawString(distance.ToString(), font, redBrush, 1, 1);
             for (int i = 0; i < pointList.Count;i++ )
             {
                 POS p = pointList[i];
-                g1.DrawRectangle(p11, new Rectangle((int)p.posX, (int)p.posY, 1, 1)); 
+                g1.DrawRectangle(redPen, new Rectangle((int)p.posX, (int)p.posY, 1, 1)); 
             }
-            g1.DrawRectangle(p12, new Rectangle((int)p1.posX, (int)p1.posY, 4, 4));
-            g1.DrawRectangle(p12, new Rectangle((int)p2.posX, (int)p2.posY, 4, 4));
-            g1.DrawRectangle(p13, new Rectangle((int)p3.posX, (int)p3.posY, 4, 4));
+            g1.DrawRectangle(greenPen, new Rectangle((int)p1.posX, (int)p1.posY, 4, 4));
+            g1.DrawRectangle(greenPen, new Rectangle((int)p2.posX, (int)p2.posY, 4, 4));
+            g1.DrawRectangle(bluePen, new Rectangle((int)p3.posX, (int)p3.posY, 4, 4));
 
             img.Save(debugDir + "block_" + id + "_" + Guid.NewGuid().ToString() + ".jpg", ImageFormat.Jpeg);
             font.Dispose();
-            p11.Dispose(); p12.Dispose(); p13.Dispose(); s.Dispose(); s2.Dispose(); s3.Dispose(); g1.Dispose(); img.Dispose();
+            redPen.Dispose(); greenPen.Dispose(); bluePen.Dispose(); redBrush.Dispose(); greenBrush.Dispose(); blueBrush.Dispose(); g1.Dispose(); img.Dispose();
         }
 
         public static void drawLineAndPoint(Bitmap back, List<POS> pointList1, List<POS> pointList2, POS p1, POS p2,  int id, string debugDir)
@@ -50,27 +50,27 @@ namespace DllBendLineManage
            Bitmap img = new Bitmap(back);
 
             Graphics g1 = Graphics.FromImage(img);
-            SolidBrush s = new SolidBrush(Color.Red);
-            Pen p11 = new Pen(s);
-            SolidBrush s2 = new SolidBrush(Color.Green);
-            Pen p12 = new Pen(s2);
+            SolidBrush redBrush = new SolidBrush(Color.Red);
+            Pen redPen = new Pen(redBrush);
+            SolidBrush greenBrush = new SolidBrush(Color.Green);
+            Pen greenPen = new Pen(greenBrush);
 
             for (int i = 0; i < pointList1.Count; i++)
             {
                 POS p = pointList1[i];
-                g1.DrawRectangle(p11, new Rectangle((int)p.posX, (int)p.posY, 1, 1));
+                g1.DrawRectangle(redPen, new Rectangle((int)p.posX, (int)p.posY, 1, 1));
             }
             for (int i = 0; i < pointList2.Count; i++)
             {
                 POS p = pointList2[i];
-                g1.DrawRectangle(p11, new Rectangle((int)p.posX, (int)p.posY, 1, 1));
+                g1.DrawRectangle(redPen, new Rectangle((int)p.posX, (int)p.posY, 1, 1));
             }
 
-            g1.DrawRectangle(p12, new Rectangle((int)p1.posX, (int)p1.posY, 4, 4));
-            g1.DrawRectangle(p12, new Rectangle((int)p2.posX, (int)p2.posY, 4, 4));
+            g1.DrawRectangle(greenPen, new Rectangle((int)p1.posX, (int)p1.posY, 4, 4));
+            g1.DrawRectangle(greenPen, new Rectangle((int)p2.posX, (int)p2.posY, 4, 4));
            
             img.Save(debugDir + "block_twoline_" + id + "_" + Guid.NewGuid().ToString() + ".jpg", ImageFormat.Jpeg);
-            p11.Dispose(); p12.Dispose(); s.Dispose(); s2.Dispose(); g1.Dispose(); img.Dispose();
+            redPen.Dispose(); greenPen.Dispose(); redBrush.Dispose(); greenBrush.Dispose(); g1.Dispose(); img.Dispose();
         }
 
         //从最大点将黑块分割，分割成多个黑块
